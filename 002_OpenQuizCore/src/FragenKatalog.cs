@@ -18,8 +18,8 @@ public class FragenKatalog()
     public async Task DateiSpeichern(Uri path)
     {
         var jsonString = JsonSerializer.Serialize(this, Options);
-        // AbsolutePath keeps percent-escapes like %20, so such file names are not unescaped.
-        await using var sw = new StreamWriter(path.AbsolutePath);
+        // LocalPath unescapes percent-escapes like %20, so names with spaces are kept as they are.
+        await using var sw = new StreamWriter(path.LocalPath);
         await sw.WriteLineAsync(jsonString);
     }
 
@@ -28,7 +28,7 @@ public class FragenKatalog()
         FragenKatalog? katalog;
         try
         {
-            katalog = JsonSerializer.Deserialize<FragenKatalog>(File.ReadAllText(path.AbsolutePath), Options);
+            katalog = JsonSerializer.Deserialize<FragenKatalog>(File.ReadAllText(path.LocalPath), Options);
         }
         catch (Exception e)
         {

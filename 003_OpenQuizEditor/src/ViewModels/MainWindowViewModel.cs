@@ -202,6 +202,25 @@ namespace OpenQuiz.Editor.ViewModels
         }
 
         /// <summary>
+        /// Replaces the search text with ErsatzString in the current hit only, matching case only
+        /// when GrossKleinBeachten is set, then recounts the hits.
+        /// </summary>
+        [RelayCommand]
+        private void Ersetzen()
+        {
+            if (SelectedFrage == null || string.IsNullOrEmpty(SuchString))
+                return;
+
+            var vergleich = GrossKleinBeachten ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
+            SelectedFrage.FragenText = SelectedFrage.FragenText.Replace(SuchString, ErsatzString, vergleich);
+
+            foreach (var antwort in SelectedFrage.Antworten)
+                antwort.AntwortText = antwort.AntwortText.Replace(SuchString, ErsatzString, vergleich);
+
+            SuchenCount();
+        }
+
+        /// <summary>
         /// Counts matching texts, not questions. A question whose text and two answers match adds
         /// 3, so FundInt can exceed the number of stops Suchen cycles through.
         /// </summary>
@@ -285,7 +304,7 @@ namespace OpenQuiz.Editor.ViewModels
                 {
                     await frageDatei.DateiSpeichern(file.Path);
                     // Renamed only after the write has finished.
-                    DateiName = Path.GetFileNameWithoutExtension(file.Path.AbsolutePath);
+                    DateiName = Path.GetFileNameWithoutExtension(file.Path.LocalPath);
                 }
             }
         }
@@ -350,7 +369,7 @@ namespace OpenQuiz.Editor.ViewModels
                 Fragen.Add(neueFrage);
             }
 
-            DateiName = Path.GetFileNameWithoutExtension(fileUri.AbsolutePath);
+            DateiName = Path.GetFileNameWithoutExtension(fileUri.LocalPath);
         }
     }
 }
