@@ -336,10 +336,30 @@ namespace OpenQuiz.Editor.ViewModels
                 return;
 
             FragenKatalog? loadedFragen = null;
+            List<FrageViewModel> neueFragen = [];
 
             try
             {
                 loadedFragen = FragenKatalog.DateiLaden(fileUri);
+
+                // Converted inside the try, so a question with fewer than four answers fails the
+                // load like a broken file.
+                foreach (Frage frage in loadedFragen.Fragen)
+                {
+                    FrageViewModel neueFrage = new()
+                    {
+                        FragenText = frage.FragenText,
+                        FragenNummer = frage.FragenNummer,
+                        Antworten =
+                        [
+                            new() { AntwortText = frage.Antworten![0].AntwortText, Richtig = frage.Antworten[0].AntwortRichtig },
+                            new() { AntwortText = frage.Antworten[1].AntwortText, Richtig = frage.Antworten[1].AntwortRichtig },
+                            new() { AntwortText = frage.Antworten[2].AntwortText, Richtig = frage.Antworten[2].AntwortRichtig },
+                            new() { AntwortText = frage.Antworten[3].AntwortText, Richtig = frage.Antworten[3].AntwortRichtig },
+                        ],
+                    };
+                    neueFragen.Add(neueFrage);
+                }
             }
             catch (Exception ex)
             {
@@ -349,25 +369,11 @@ namespace OpenQuiz.Editor.ViewModels
                 return;
             }
 
-            // The old questions are cleared only after the file loaded successfully.
+            // The old questions are cleared only after the whole file loaded successfully.
             Fragen.Clear();
 
-            foreach (Frage frage in loadedFragen.Fragen)
-            {
-                FrageViewModel neueFrage = new()
-                {
-                    FragenText = frage.FragenText,
-                    FragenNummer = frage.FragenNummer,
-                    Antworten =
-                    [
-                        new() { AntwortText = frage.Antworten![0].AntwortText, Richtig = frage.Antworten[0].AntwortRichtig },
-                        new() { AntwortText = frage.Antworten[1].AntwortText, Richtig = frage.Antworten[1].AntwortRichtig },
-                        new() { AntwortText = frage.Antworten[2].AntwortText, Richtig = frage.Antworten[2].AntwortRichtig },
-                        new() { AntwortText = frage.Antworten[3].AntwortText, Richtig = frage.Antworten[3].AntwortRichtig },
-                    ],
-                };
+            foreach (FrageViewModel neueFrage in neueFragen)
                 Fragen.Add(neueFrage);
-            }
 
             DateiName = Path.GetFileNameWithoutExtension(fileUri.LocalPath);
         }

@@ -1,3 +1,4 @@
+using System;
 using Avalonia;
 using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Controls;
@@ -18,10 +19,13 @@ public partial class SearchWindow : Window
             DataContext = desktop.MainWindow?.DataContext;
 
             // Closes with the main window; otherwise this dialog would outlive it.
-            desktop.MainWindow?.Closing += (_, _) =>
+            EventHandler<WindowClosingEventArgs> mitHauptfensterSchliessen = (_, _) =>
             {
                 Close();
             };
+            desktop.MainWindow?.Closing += mitHauptfensterSchliessen;
+            // Let go once closed, so the main window keeps no closed search window.
+            Closed += (_, _) => desktop.MainWindow?.Closing -= mitHauptfensterSchliessen;
 
             // Runs on load, as an unattached control cannot take focus.
             Loaded += (_, _) =>
