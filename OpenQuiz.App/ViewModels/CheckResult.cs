@@ -3,9 +3,9 @@ using System.Collections.Generic;
 namespace OpenQuiz.App.ViewModels;
 
 /// <summary>
-/// One asked question as ResultView shows it: AnswerText holds its number.
+/// One asked question as ResultView shows it.
 /// </summary>
-public record CheckResult(bool Right, string QnrText, string AnswerText, List<AnswerResult> Answers);
+public record CheckResult(bool Right, string QuestionText, string QuestionNumber, List<AnswerResult> Answers);
 
 /// <summary>
 /// One answer: the user's own choice beside the stored one.

@@ -43,7 +43,7 @@ public class AppTests
         Assert.Equal(4, vm.MaxRightTextCount);
         Assert.Equal([true, false], vm.CheckResults.Select(ergebnis => ergebnis.Right));
         Assert.Equal(new AnswerResult(true, false, "nein"), vm.CheckResults[1].Answers[1]);
-        Assert.Equal("2", vm.CheckResults[1].AnswerText);
+        Assert.Equal("2", vm.CheckResults[1].QuestionNumber);
     }
 
     [AvaloniaFact]
