@@ -23,14 +23,13 @@ namespace OpenQuiz.App.ViewModels
 
                 foreach(AntwortViewModel antwort in Antworten)
                 {
-                        if(antwort.Korrekt == false)
+                    if(antwort.Korrekt == false)
                     {
-                        korrekt = false; 
-                    }    
-                    
+                        korrekt = false;
+                    }
                 }
 
-                return korrekt;;
+                return korrekt;
             }
         }
         public IImage FragenBitmap { get; set; }

@@ -270,7 +270,7 @@ namespace OpenQuiz.Editor.ViewModels
             {
                 // Exactly the first four answers are copied, so every question needs at least
                 // four.
-                Frage testFrage = new()
+                Frage neueFrage = new()
                 {
                     FragenText = item.FragenText,
                     FragenNummer = item.FragenNummer,
@@ -282,7 +282,7 @@ namespace OpenQuiz.Editor.ViewModels
                         new() { AntwortRichtig = item.Antworten[3].Richtig, AntwortText = item.Antworten[3].AntwortText },
                     ],
                 };
-                frageDatei.Fragen.Add(testFrage);
+                frageDatei.Fragen.Add(neueFrage);
             }
 
             if (Application.Current != null)
@@ -335,12 +335,11 @@ namespace OpenQuiz.Editor.ViewModels
             if (fileUri == null)
                 return;
 
-            FragenKatalog? loadedFragen = null;
             List<FrageViewModel> neueFragen = [];
 
             try
             {
-                loadedFragen = FragenKatalog.DateiLaden(fileUri);
+                FragenKatalog loadedFragen = FragenKatalog.DateiLaden(fileUri);
 
                 // Converted inside the try, so a question with fewer than four answers fails the
                 // load like a broken file.
